@@ -34,12 +34,12 @@ namespace BalloonRange
 				position.Y = Game1.screenViewSize.Height;
 				isWet = false;
 				score = Math.Max(score - Game1.penalty, 0);
-				displayScoreChangeFrames = -10;
 				// A negative activateMoreBalloons retires the escaped balloon instead of letting
 				// it rise again. The -1 time skips the pop sound.
 				if(Game1.activateMoreBalloons < 0) {
 					Pop(game, -1);
 				}
+				displayScoreChangeFrames = -10;
 				return false;
 			}
 
@@ -89,7 +89,7 @@ namespace BalloonRange
 		}
 
 		static void PlayPop(Game1 game, bool isFrozen, bool isWet) {
-			var pop = isFrozen ? SoundEffectID.balloon_pop_blue : (isWet ? SoundEffectID.balloon_pop_sim : SoundEffectID.balloon_pop_rand);
+			var pop = isFrozen ? SoundEffectID.frozenPop_preview : (isWet ? SoundEffectID.pop_preview_wet : SoundEffectID.pop_preview);
 			game.PlaySound ((SoundEffectID)pop);
 		}
 

@@ -24,9 +24,9 @@ namespace BalloonRange
 		}
 
 		static SoundEffectID RandomFirecracker() {
-			// The sound is picked at random from three consecutive SoundEffectID values starting
+			// The sound is picked at random from four consecutive SoundEffectID values starting
 			// at 11.
-			var firecrackerID = (SoundEffectID)(r.Next(3)+11);
+			var firecrackerID = (SoundEffectID)(r.Next(4)+11);
 			return firecrackerID;
 		}		
 

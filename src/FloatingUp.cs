@@ -24,7 +24,7 @@ namespace BalloonRange {
 
 		protected override Vector2 InitialPosition {
 			get {
-				return new Vector2((float)r.NextDouble() * Game1.screenViewSize.Width - width,
+				return new Vector2((float)r.NextDouble() * (Game1.screenViewSize.Width - width),
 				                    Game1.screenViewSize.Height);
 			}
 		}

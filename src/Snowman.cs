@@ -35,4 +35,16 @@ namespace BalloonRange {
 			DrawDestructable(game, textureID);
 		}
 	}
+
+	/// <summary>
+	/// A snowman's pieces freeze the balloons they touch, as a snowflake's do, with a texture of
+	/// their own.
+	/// </summary>
+	public sealed class SnowmanShard : SnowflakeShard {
+		const int shardTextureId = 8;
+
+		public override void Draw (Game1 game) {
+			DrawShard (game, shardTextureId, Color.White, new Color(10, 10, 10, 10), true);
+		}
+	}
 }

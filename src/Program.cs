@@ -1,0 +1,10 @@
+namespace BalloonRange
+{
+	static class Program {
+		static void Main() {
+			using(var game = new Game1()) {
+				game.Run();
+			}
+		}
+	}
+}
