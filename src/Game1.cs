@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
@@ -144,7 +145,7 @@ namespace BalloonRange
 			}
 
 			level = score / pointsPerLevel;
-			activateMoreBalloons = Math.Min(4 + level, balloons.Length - 1) - Array.FindAll(balloons, b => b.isActive).Length;
+			activateMoreBalloons = Math.Min(4 + level, balloons.Length - 1) - balloons.Count(b => b.isActive);
 			progressBar.Update(score % pointsPerLevel, pointsPerLevel, Color.Gold);
 		}
 
