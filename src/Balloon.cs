@@ -52,10 +52,9 @@ namespace BalloonRange
 					return false;
 				}
 
-				bool isFrozen;
 				// The frozen flag is refreshed every frame, so PlayPop and Draw see the current
 				// state. A frozen balloon does not move.
-				this.isFrozen = isFrozen = totalGameTime < frozenUntil;
+				isFrozen = totalGameTime < frozenUntil;
 				if (isFrozen) {
 					return true;
 				}
@@ -90,7 +89,7 @@ namespace BalloonRange
 
 		static void PlayPop(Game1 game, bool isFrozen, bool isWet) {
 			var pop = isFrozen ? SoundEffectID.frozenPop_preview : (isWet ? SoundEffectID.pop_preview_wet : SoundEffectID.pop_preview);
-			game.PlaySound ((SoundEffectID)pop);
+			game.PlaySound (pop);
 		}
 
 		public override void Pop (Game1 game, double totalGameTime)
