@@ -24,10 +24,9 @@ namespace BalloonRange
 		}
 
 		static SoundEffectID RandomFirecracker() {
-			// The sound is picked at random from four consecutive SoundEffectID values starting
-			// at 11.
-			var firecrackerID = (SoundEffectID)(r.Next(4)+11);
-			return firecrackerID;
+			// The sound is picked at random from the four consecutive firecracker SoundEffectID
+			// values.
+			return SoundEffectID.firecracker_preview0 + r.Next(4);
 		}		
 
 		protected override void Shatter(Game1 game, double totalGameTime) {
