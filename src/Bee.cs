@@ -9,7 +9,7 @@ namespace BalloonRange {
 	/// Tapping it smashes it, and a smashed bee falls instead.
 	/// </summary>
 	class Bee : Poppable {
-		const int order = (1);
+		const int order = 1;
 		internal const int textureID = 18;
 
 		bool isSmashed;

@@ -6,7 +6,7 @@ namespace BalloonRange {
 	/// A bomb's 40 shards pop every balloon they touch, scoring one point per balloon.
 	/// </summary>
 	public sealed class Bomb : Destructable {
-		const int order = (7);
+		const int order = 7;
 		internal const int textureID = 28;
 		
 		public Bomb () : base(SoundEffectID.bomb_crash_preview) {

@@ -9,7 +9,7 @@ namespace BalloonRange
 	/// </summary>
 	public sealed class Cloud : Destructable
 	{
-		const int order = (3);
+		const int order = 3;
 		internal const int textureID = 22;
 
 		public Cloud () : base(SoundEffectID.cloud_crash_preview)

@@ -9,7 +9,7 @@ namespace BalloonRange
 	/// </summary>
 	public sealed class Firecracker : Destructable
 	{
-		const int order = (0);
+		const int order = 0;
 		internal static int textureID = 19;
 
 		public Firecracker () : base(SoundEffectID.firecracker_preview0) {

@@ -8,7 +8,7 @@ namespace BalloonRange {
 	/// balloon.
 	/// </summary>
 	public sealed class Ornament : Destructable {
-		const int order = (4);
+		const int order = 4;
 		internal const int textureID = 23;
 
 		public Ornament () : base(SoundEffectID.ornament_crash_preview) {

@@ -9,7 +9,7 @@ namespace BalloonRange
 	/// </summary>
 	public sealed class Snowflake : Destructable
 	{
-		const int order = (2);
+		const int order = 2;
 		internal const int textureID = 21;
 
 		public Snowflake () : base(SoundEffectID.snowflake_crash_preview)

@@ -6,7 +6,7 @@ namespace BalloonRange {
 	/// disappears.
 	/// </summary>
 	public sealed class Snowman : Destructable {
-		const int order = (6);
+		const int order = 6;
 		internal const int textureID = 26;
 
 		public Snowman () : base(SoundEffectID.snowman_crush_preview) {
