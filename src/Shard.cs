@@ -66,13 +66,13 @@ namespace BalloonRange
 		/// trail that wobbles as it follows the shard.
 		/// </summary>
 		protected void UpdateTraces(Random r) {
-			float tarceRandX = Game1.horizontalFactor * 2, tarceRandY = Game1.verticalFactor * 2;
+			float traceRandX = Game1.horizontalFactor * 2, traceRandY = Game1.verticalFactor * 2;
 			var prevPos = position;
 			for(int i = 0; i < traces.Length; i++) {
 				var prev = traces[i].position;
 				traces[i].position = prevPos;
-				prevPos.X = prev.X + (float)((r.NextDouble() - 0.5) * tarceRandX);
-				prevPos.Y = prev.Y + (float)((r.NextDouble() - 0.5) * tarceRandY);
+				prevPos.X = prev.X + (float)((r.NextDouble() - 0.5) * traceRandX);
+				prevPos.Y = prev.Y + (float)((r.NextDouble() - 0.5) * traceRandY);
 			}
 			
 		}
